@@ -1,0 +1,63 @@
+using MarriageHall.Models;
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using System.Net;
+using System.Net.Mail;
+
+namespace MarriageHall.Controllers
+{
+    public class ContactController : Controller
+    {
+        DatabaseEntities2 modelobj = new DatabaseEntities2();
+        // GET: Contact
+        public ActionResult Index()
+        {
+            return View();
+        }
+
+        public ActionResult Contact()
+        {
+            return View(modelobj.Contacts.ToList());
+        }
+
+        public ActionResult Update_Contact()
+        {
+            return View(modelobj.Contacts.First(s => s.Id == 1));
+        }
+
+        public ActionResult Update_Contact_Now(int id)
+        {
+            Contact h = modelobj.Contacts.First(s => s.Id == id);
+            h.Address = Request["Add"];
+            h.Phone = Request["Phone"];
+            h.Email = Request["Email"];
+
+            modelobj.SaveChanges();
+            Session["message"] = "Contact Information has been updated";
+            Session["type"] = "OK";
+            return RedirectToAction("../Admin/Admin_Home");
+        }
+
+        public ActionResult Mail()
+        {
+            MailMessage message = new MailMessage("owner@venue-mail.example", "owner@venue-mail.example");
+            SmtpClient smpt = new SmtpClient();
+            smpt.EnableSsl = true;
+            smpt.Port = 25;
+            smpt.UseDefaultCredentials = false;
+            smpt.Credentials = new NetworkCredential("owner@venue-mail.example", "<SMTP_PASSWORD>");
+            smpt.DeliveryMethod = SmtpDeliveryMethod.Network;
+            smpt.Host = "smtp.gmail.com";
+            message.Subject = "User Contact";
+            message.Body = "Name : " + Request["name-field"] + "\n Email : " + Request["email-field"] + "\n Phone : " + Request["phone-field"] + "\n Message : " + Request["message-field"] + "\n";
+
+
+            smpt.Timeout = 999999999;
+            smpt.Send(message);
+
+            return RedirectToAction("Contact");
+        }
+    }
+}

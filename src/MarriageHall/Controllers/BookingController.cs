@@ -35,7 +35,7 @@ namespace MarriageHall.Controllers
             }
             else
             {
-                return RedirectToAction("login");
+                return RedirectToAction("login", "Admin");
             }
         }
 
@@ -47,7 +47,7 @@ namespace MarriageHall.Controllers
             }
             else
             {
-                return RedirectToAction("login");
+                return RedirectToAction("login", "Admin");
             }
         }
 
@@ -55,7 +55,7 @@ namespace MarriageHall.Controllers
         {
             if (Session["name"] == null)
             {
-                return RedirectToAction("login");
+                return RedirectToAction("login", "Admin");
             }
             Booking b = modelobj.Bookings.First(s => s.Id == id);
             var fname = Request["fname"];
@@ -73,7 +73,7 @@ namespace MarriageHall.Controllers
             b.Address = add;
 
             modelobj.SaveChanges();
-            return RedirectToAction("View_Booking");
+            return RedirectToAction("View_booking");
         }
 
         public ActionResult Delete_Booking(int id)
@@ -83,11 +83,11 @@ namespace MarriageHall.Controllers
                 var b = modelobj.Bookings.First(s => s.Id == id);
                 modelobj.Bookings.Remove(b);
                 modelobj.SaveChanges();
-                return RedirectToAction("View_Booking");
+                return RedirectToAction("View_booking");
             }
             else
             {
-                return RedirectToAction("login");
+                return RedirectToAction("login", "Admin");
             }
         }
 
@@ -99,7 +99,7 @@ namespace MarriageHall.Controllers
             }
             else
             {
-                return RedirectToAction("login");
+                return RedirectToAction("login", "Admin");
             }
         }
 
@@ -123,7 +123,7 @@ namespace MarriageHall.Controllers
         {
             if (Session["name"] == null)
             {
-                return RedirectToAction("login");
+                return RedirectToAction("login", "Admin");
             }
             var fname = Request["fname"];
             var lname = Request["lname"];
@@ -141,14 +141,14 @@ namespace MarriageHall.Controllers
             b.Address = add;
             modelobj.Bookings.Add(b);
             modelobj.SaveChanges();
-            return RedirectToAction("/Booking/booking#booking-confirmation");
+            return Redirect(Url.Action("booking") + "#booking-confirmation");
         }
 
         public ActionResult Add_Booking_user()
         {
             if (Session["name"] == null)
             {
-                return RedirectToAction("login");
+                return RedirectToAction("login", "Admin");
             }
             var fname = Request["fname"];
             var lname = Request["lname"];
@@ -166,7 +166,7 @@ namespace MarriageHall.Controllers
             b.Address = add;
             modelobj.Bookings.Add(b);
             modelobj.SaveChanges();
-            return RedirectToAction("/Booking/booking#booking-confirmation");
+            return Redirect(Url.Action("booking") + "#booking-confirmation");
         }
     }
 }

@@ -54,7 +54,7 @@ namespace MarriageHall.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase logo = Request.Files[i];
-                    string logopath = "\\images\\slider\\" + logo.FileName;
+                    string logopath = "/images/slider/" + logo.FileName;
                     s.Path = "/images/slider/" + logo.FileName;
                     modelobj.SaveChanges();
                     logo.SaveAs(Server.MapPath(logopath));
@@ -106,7 +106,7 @@ namespace MarriageHall.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase logo = Request.Files[i];
-                    string logopath = "\\images\\gallery\\" + logo.FileName;
+                    string logopath = "/images/gallery/" + logo.FileName;
                     s.Path = "/images/gallery/" + logo.FileName;
                     modelobj.SaveChanges();
                     logo.SaveAs(Server.MapPath(logopath));
@@ -262,7 +262,7 @@ namespace MarriageHall.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase logo = Request.Files[i];
-                    string logopath = "\\images\\rooms\\thumb\\" + logo.FileName;
+                    string logopath = "/images/rooms/thumb/" + logo.FileName;
                     h.Image = "/images/rooms/thumb/" + logo.FileName;
                     modelobj.Halls.Add(h);
                     modelobj.SaveChanges();

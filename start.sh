@@ -30,11 +30,11 @@ if [ ! -f /etc/marriagehall/smtp.key ]; then
         -keyout /etc/marriagehall/smtp.key -out /usr/local/share/ca-certificates/marriagehall-smtp.crt
     update-ca-certificates
 fi
-pkill -f stubs/smtp_server.py || true
+pkill -f stubs/smtp_server.py && sleep 1 || true
 setsid /usr/bin/python3 stubs/smtp_server.py /usr/local/share/ca-certificates/marriagehall-smtp.crt /etc/marriagehall/smtp.key \
     /var/mail/marriagehall > /tmp/marriagehall-smtp.log 2>&1 < /dev/null &
 
-pkill -f fastcgi-mono-server4 || true
+pkill -f fastcgi-mono-server4 && sleep 1 || true
 nginx -p "$PWD/" -c nginx.conf -s stop 2>/dev/null || true
 setsid fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9000 > /tmp/marriagehall-mono.log 2>&1 < /dev/null &
 nginx -p "$PWD/" -c nginx.conf

@@ -1,0 +1,109 @@
+using System.IO;
+using System.Net.Http;
+using Xunit;
+
+namespace MarriageHall.Tests
+{
+    public class AdminTests
+    {
+        static MultipartFormDataContent Image(string fileName)
+        {
+            var form = new MultipartFormDataContent();
+            form.Add(new ByteArrayContent(File.ReadAllBytes(Site.WebRoot + "/images/slider/slider1.png")), "image", fileName);
+            return form;
+        }
+
+        [Fact]
+        public void WrongPasswordGoesHomeWithAMessageThatShowsOnce()
+        {
+            var site = new Site();
+            var answer = site.Post("/Admin/SP", "username", "nobody", "pass", "wrong");
+            Assert.Equal("/Home/Index", answer.Path);
+            Assert.Contains("Incorrect User Name or Password", answer.Html);
+            Assert.DoesNotContain("Incorrect User Name or Password", site.Get("/").Html);
+        }
+
+        [Fact]
+        public void PagesBehindTheSessionCheckSendAVisitorToLogin()
+        {
+            Assert.Equal("/Admin/login", new Site().Get("/Admin/Slider_Images").Path);
+        }
+
+        [Fact]
+        public void AdminLogsInReachesAdminHomeAndLogsOut()
+        {
+            var site = new Site().LogIn();
+            Assert.Contains("href=\"/Booking/View_booking\"", site.Get("/Admin/Admin_Home").Html);
+            Assert.Contains("You are now logged out", site.Get("/Admin/logout").Html);
+            Assert.Equal("/Admin/login", site.Get("/Admin/Admin_Home").Path);
+        }
+
+        [Fact]
+        public void SliderImageIsUploaded()
+        {
+            var site = new Site().LogIn();
+            string id = Site.Sql("INSERT INTO \"Sliders\" (\"Path\") VALUES ('/images/slider/slider1.png') RETURNING \"Id\"");
+            string file = Site.Unique("slide") + ".png";
+
+            Assert.Equal("/Admin/Admin_Home", site.Post("/Admin/Update_Slider_Images_Now/" + id, Image(file)).Path);
+            Assert.True(File.Exists(Site.WebRoot + "/images/slider/" + file));
+            Assert.Contains("<img src=\"/images/slider/" + file + "\"", site.Get("/").Html);
+
+            Site.Sql("DELETE FROM \"Sliders\" WHERE \"Id\" = " + id);
+            File.Delete(Site.WebRoot + "/images/slider/" + file);
+        }
+
+        [Fact]
+        public void GalleryImageIsReplacedAndAnotherDeleted()
+        {
+            var site = new Site().LogIn();
+            string kept = Site.Sql("INSERT INTO \"Galleries\" (\"Path\") VALUES ('/images/gallery/gallery1.png') RETURNING \"Id\"");
+            string deleted = Site.Sql("INSERT INTO \"Galleries\" (\"Path\") VALUES ('/images/gallery/gallery2.png') RETURNING \"Id\"");
+            string file = Site.Unique("photo") + ".png";
+
+            site.Post("/Admin/Update_Gallery_Images_Now/" + kept, Image(file));
+            site.Post("/Admin/Delete_Gallery_Images_Now/" + deleted);
+            string html = site.Get("/Admin/Gallery_Images").Html;
+            Assert.Contains("<img src=\"/images/gallery/" + file + "\"", html);
+            Assert.DoesNotContain("Delete_Gallery_Images/" + deleted + "\"", html);
+
+            Site.Sql("DELETE FROM \"Galleries\" WHERE \"Id\" = " + kept);
+            File.Delete(Site.WebRoot + "/images/gallery/" + file);
+        }
+
+        [Fact]
+        public void HallIsAddedUpdatedAndDeleted()
+        {
+            var site = new Site().LogIn();
+            string name = Site.Unique("Hall");
+            string file = Site.Unique("room") + ".png";
+            var form = Image(file);
+            form.Add(new StringContent(name), "Name");
+            form.Add(new StringContent("Lawn"), "Desc");
+            form.Add(new StringContent("300"), "Price");
+            site.Post("/Admin/Add_Hall_Now", form);
+            Assert.Contains("<img src=\"/images/rooms/thumb/" + file + "\" alt=\"" + name + "\"", site.Get("/Home/rooms_simple").Html);
+            File.Delete(Site.WebRoot + "/images/rooms/thumb/" + file);
+
+            int id = Site.IdAfter(site.Post("/Admin/Update_Hall_Check", "Name", name).Html, "", "Update_Hall_Now");
+            site.Post("/Admin/Update_Hall_Now/" + id, "name", name + "x", "desc", "Roof", "Price", "350");
+            Assert.Contains("<h3>" + name + "x</h3>\n<p>Roof</p>\n<p>350</p>", site.Get("/Home/rooms_simple").Html);
+
+            site.Post("/Admin/Delete_Hall_Now", "name", name + "x");
+            Assert.DoesNotContain(name, site.Get("/Home/rooms_simple").Html);
+        }
+
+        [Fact]
+        public void PackageIsAddedAndUpdated()
+        {
+            var site = new Site().LogIn();
+            string name = Site.Unique("Silver");
+            site.Post("/Admin/Add_Now", "name", name, "Price", "400", "Hall", "Main", "Stage", "Plain", "Dish", "Rice", "Band", "None", "Salad", "Green", "Room", "No");
+            int id = Site.IdAfter(site.Post("/Admin/Update_Check", "name", name).Html, "", "Update_Now");
+
+            var updated = site.Post("/Admin/Update_Now/" + id, "name", name + "x", "Price", "450", "Hall", "Side", "Stage", "Lights", "Dish", "Fish", "Band", "Flute", "Salad", "Fruit", "Room", "Yes");
+            Assert.Equal("/Admin/price_table", updated.Path);
+            Assert.Contains("<td>" + name + "x</td><td>450</td><td>Side</td><td>Lights</td><td>Fish</td><td>Flute</td><td>Fruit</td><td>Yes</td>", updated.Html);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Net;
+using Xunit;
+
+namespace MarriageHall.Tests
+{
+    public class PublicPagesTests
+    {
+        [Fact]
+        public void GalleryShowsTheSeededImages()
+        {
+            string html = new Site().Get("/Home/gallery").Html;
+            Assert.Contains("<img src=\"/images/gallery/gallery1.png\"", html);
+            Assert.Contains("<img src=\"/images/gallery/gallery3.png\"", html);
+        }
+
+        [Fact]
+        public void HallsListShowsAHallAddedThroughTheSite()
+        {
+            var site = new Site();
+            string name = Site.Unique("Hall");
+            site.Post("/AdminMenu/Create", "Name", name, "Desc", "Roof hall", "Price", "700", "Image", "/images/rooms/thumb/hall.png");
+
+            string html = site.Get("/Home/rooms_simple").Html;
+            Assert.Contains("<h3>" + name + "</h3>\n<p>Roof hall</p>\n<p>700</p>", html);
+        }
+
+        [Fact]
+        public void PackageIsAddedToThePriceTableAndUpdated()
+        {
+            var site = new Site();
+            string name = Site.Unique("Gold");
+            site.Post("/Packages/Add_Now", "name", name, "Price", "900", "Hall", "Main", "Stage", "Flowers", "Dish", "Rice", "Band", "Drums", "Salad", "Green", "Room", "Yes");
+            Assert.Contains("<td>" + name + "</td><td>900</td><td>Main</td><td>Flowers</td><td>Rice</td><td>Drums</td><td>Green</td><td>Yes</td>", site.Get("/Packages/price_table").Html);
+
+            int id = Site.IdAfter(site.Post("/Packages/Update_Check", "name", name).Html, "", "Update_Now");
+            var updated = site.Post("/Packages/Update_Now/" + id, "name", name + "x", "Price", "950", "Hall", "Side", "Stage", "Lights", "Dish", "Fish", "Band", "Flute", "Salad", "Fruit", "Room", "No");
+            Assert.Equal("/Packages/price_table", updated.Path);
+            Assert.Contains("<td>" + name + "x</td><td>950</td><td>Side</td><td>Lights</td><td>Fish</td><td>Flute</td><td>Fruit</td><td>No</td>", updated.Html);
+        }
+
+        [Fact]
+        public void UpdatedContactDetailsShowOnTheContactPage()
+        {
+            var site = new Site();
+            string phone = Site.Unique("Phone");
+            site.Post("/Contact/Update_Contact_Now/1", "Add", "Lake Road 7", "Phone", phone, "Email", "hall@venue.example");
+
+            string html = site.Get("/Contact/Contact").Html;
+            Assert.Contains("<p>Lake Road 7</p>", html);
+            Assert.Contains("<p>" + phone + "</p>", html);
+            Assert.Contains("<p>hall@venue.example</p>", html);
+        }
+
+        [Fact]
+        public void PlainPagesAndTheBookingPageAnswerWithTheirHeading()
+        {
+            var site = new Site();
+            string[] pages =
+            {
+                "Home/About", "Home/Contact", "Home/alerts", "Home/columns", "Home/elements", "Home/events", "Home/posts",
+                "Home/price_table", "Home/room_detail", "Home/room_2", "Home/rooms", "Home/single_post", "Home/staff_boxes",
+                "Home/staff", "Home/timeline", "Home/typography", "Home/register", "Home/Developer"
+            };
+            foreach (string page in pages)
+            {
+                var answer = site.Get("/" + page);
+                Assert.Equal(HttpStatusCode.OK, answer.Status);
+                Assert.Contains("<h2>" + page.Substring(5) + "</h2>", answer.Html);
+            }
+            foreach (string controller in new[] { "Admin", "Booking", "Contact", "Packages" })
+            {
+                Assert.Contains("<h2>" + controller + "</h2>", site.Get("/" + controller + "/Index").Html);
+            }
+            Assert.Contains("<h2>Delete</h2>", site.Get("/Packages/Delete").Html);
+            string booking = site.Get("/Booking/booking").Html;
+            Assert.Contains("<div id=\"booking-confirmation\">", booking);
+            Assert.Contains("action=\"/Booking/Add_Booking_user\"", booking);
+        }
+    }
+}

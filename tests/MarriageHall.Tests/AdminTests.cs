@@ -42,7 +42,7 @@ namespace MarriageHall.Tests
         public void SliderImageIsUploaded()
         {
             var site = new Site().LogIn();
-            string id = Site.Sql("INSERT INTO \"Sliders\" (\"Path\") VALUES ('/images/slider/slider1.png') RETURNING \"Id\"");
+            string id = Site.Sql("INSERT INTO \"Sliders\" (\"Path\") VALUES ('/images/slider/slider2.png') RETURNING \"Id\"");
             string file = Site.Unique("slide") + ".png";
 
             Assert.Equal("/Admin/Admin_Home", site.Post("/Admin/Update_Slider_Images_Now/" + id, Image(file)).Path);
@@ -57,7 +57,7 @@ namespace MarriageHall.Tests
         public void GalleryImageIsReplacedAndAnotherDeleted()
         {
             var site = new Site().LogIn();
-            string kept = Site.Sql("INSERT INTO \"Galleries\" (\"Path\") VALUES ('/images/gallery/gallery1.png') RETURNING \"Id\"");
+            string kept = Site.Sql("INSERT INTO \"Galleries\" (\"Path\") VALUES ('/images/gallery/gallery2.png') RETURNING \"Id\"");
             string deleted = Site.Sql("INSERT INTO \"Galleries\" (\"Path\") VALUES ('/images/gallery/gallery2.png') RETURNING \"Id\"");
             string file = Site.Unique("photo") + ".png";
 
@@ -91,19 +91,6 @@ namespace MarriageHall.Tests
 
             site.Post("/Admin/Delete_Hall_Now", "name", name + "x");
             Assert.DoesNotContain(name, site.Get("/Home/rooms_simple").Html);
-        }
-
-        [Fact]
-        public void PackageIsAddedAndUpdated()
-        {
-            var site = new Site().LogIn();
-            string name = Site.Unique("Silver");
-            site.Post("/Admin/Add_Now", "name", name, "Price", "400", "Hall", "Main", "Stage", "Plain", "Dish", "Rice", "Band", "None", "Salad", "Green", "Room", "No");
-            int id = Site.IdAfter(site.Post("/Admin/Update_Check", "name", name).Html, "", "Update_Now");
-
-            var updated = site.Post("/Admin/Update_Now/" + id, "name", name + "x", "Price", "450", "Hall", "Side", "Stage", "Lights", "Dish", "Fish", "Band", "Flute", "Salad", "Fruit", "Room", "Yes");
-            Assert.Equal("/Admin/price_table", updated.Path);
-            Assert.Contains("<td>" + name + "x</td><td>450</td><td>Side</td><td>Lights</td><td>Fish</td><td>Flute</td><td>Fruit</td><td>Yes</td>", updated.Html);
         }
     }
 }

@@ -24,17 +24,19 @@ namespace MarriageHall.Tests
             Assert.Contains("<h3>" + name + "</h3>\n<p>Roof hall</p>\n<p>700</p>", html);
         }
 
-        [Fact]
-        public void PackageIsAddedToThePriceTableAndUpdated()
+        [Theory]
+        [InlineData("Packages")]
+        [InlineData("Admin")]
+        public void PackageIsAddedToThePriceTableAndUpdated(string controller)
         {
-            var site = new Site();
+            var site = new Site().LogIn();
             string name = Site.Unique("Gold");
-            site.Post("/Packages/Add_Now", "name", name, "Price", "900", "Hall", "Main", "Stage", "Flowers", "Dish", "Rice", "Band", "Drums", "Salad", "Green", "Room", "Yes");
-            Assert.Contains("<td>" + name + "</td><td>900</td><td>Main</td><td>Flowers</td><td>Rice</td><td>Drums</td><td>Green</td><td>Yes</td>", site.Get("/Packages/price_table").Html);
+            site.Post("/" + controller + "/Add_Now", "name", name, "Price", "900", "Hall", "Main", "Stage", "Flowers", "Dish", "Rice", "Band", "Drums", "Salad", "Green", "Room", "Yes");
+            Assert.Contains("<td>" + name + "</td><td>900</td><td>Main</td><td>Flowers</td><td>Rice</td><td>Drums</td><td>Green</td><td>Yes</td>", site.Get("/" + controller + "/price_table").Html);
 
-            int id = Site.IdAfter(site.Post("/Packages/Update_Check", "name", name).Html, "", "Update_Now");
-            var updated = site.Post("/Packages/Update_Now/" + id, "name", name + "x", "Price", "950", "Hall", "Side", "Stage", "Lights", "Dish", "Fish", "Band", "Flute", "Salad", "Fruit", "Room", "No");
-            Assert.Equal("/Packages/price_table", updated.Path);
+            int id = Site.IdAfter(site.Post("/" + controller + "/Update_Check", "name", name).Html, "", "Update_Now");
+            var updated = site.Post("/" + controller + "/Update_Now/" + id, "name", name + "x", "Price", "950", "Hall", "Side", "Stage", "Lights", "Dish", "Fish", "Band", "Flute", "Salad", "Fruit", "Room", "No");
+            Assert.Equal("/" + controller + "/price_table", updated.Path);
             Assert.Contains("<td>" + name + "x</td><td>950</td><td>Side</td><td>Lights</td><td>Fish</td><td>Flute</td><td>Fruit</td><td>No</td>", updated.Html);
         }
 

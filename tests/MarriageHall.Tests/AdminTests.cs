@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Net;
 using System.Net.Http;
 using Xunit;
 
@@ -11,6 +13,14 @@ namespace MarriageHall.Tests
             var form = new MultipartFormDataContent();
             form.Add(new ByteArrayContent(File.ReadAllBytes(Site.WebRoot + "/images/slider/slider1.png")), "image", fileName);
             return form;
+        }
+
+        // What a browser sends when no file is chosen.
+        static MultipartFormDataContent NoFile()
+        {
+            var empty = new ByteArrayContent(new byte[0]);
+            empty.Headers.Add("Content-Disposition", "form-data; name=\"image\"; filename=\"\"");
+            return new MultipartFormDataContent { empty };
         }
 
         [Fact]
@@ -48,6 +58,8 @@ namespace MarriageHall.Tests
             Assert.Equal("/Admin/Admin_Home", site.Post("/Admin/Update_Slider_Images_Now/" + id, Image(file)).Path);
             Assert.True(File.Exists(Site.WebRoot + "/images/slider/" + file));
             Assert.Contains("<img src=\"/images/slider/" + file + "\"", site.Get("/").Html);
+            Assert.Equal("/Admin/Admin_Home", site.Post("/Admin/Update_Slider_Images_Now/" + id, NoFile()).Path);
+            Assert.Contains("<img src=\"/images/slider/" + file + "\"", site.Get("/").Html);
 
             Site.Sql("DELETE FROM \"Sliders\" WHERE \"Id\" = " + id);
             File.Delete(Site.WebRoot + "/images/slider/" + file);
@@ -61,7 +73,8 @@ namespace MarriageHall.Tests
             string deleted = Site.Sql("INSERT INTO \"Galleries\" (\"Path\") VALUES ('/images/gallery/gallery2.png') RETURNING \"Id\"");
             string file = Site.Unique("photo") + ".png";
 
-            site.Post("/Admin/Update_Gallery_Images_Now/" + kept, Image(file));
+            site.Post("/Admin/Update_Gallery_Images_Now/" + kept, Image("camera/" + file));
+            Assert.Equal(HttpStatusCode.NotFound, site.Get("/Admin/Delete_Gallery_Images_Now/" + deleted).Status);
             site.Post("/Admin/Delete_Gallery_Images_Now/" + deleted);
             string html = site.Get("/Admin/Gallery_Images").Html;
             Assert.Contains("<img src=\"/images/gallery/" + file + "\"", html);
@@ -76,14 +89,24 @@ namespace MarriageHall.Tests
         {
             var site = new Site().LogIn();
             string name = Site.Unique("Hall");
-            string file = Site.Unique("room") + ".png";
-            var form = Image(file);
+            string first = Site.Unique("room") + ".png", file = Site.Unique("room") + ".png";
+            var form = Image(first);
+            form.Add(Image("camera/" + file).First());
             form.Add(new StringContent(name), "Name");
             form.Add(new StringContent("Lawn"), "Desc");
             form.Add(new StringContent("300"), "Price");
             site.Post("/Admin/Add_Hall_Now", form);
             Assert.Contains("<img src=\"/images/rooms/thumb/" + file + "\" alt=\"" + name + "\"", site.Get("/Home/rooms_simple").Html);
+            File.Delete(Site.WebRoot + "/images/rooms/thumb/" + first);
             File.Delete(Site.WebRoot + "/images/rooms/thumb/" + file);
+
+            string bareName = Site.Unique("Hall");
+            var bare = NoFile();
+            bare.Add(new StringContent(bareName), "Name");
+            bare.Add(new StringContent("Bare"), "Desc");
+            bare.Add(new StringContent("200"), "Price");
+            Assert.Equal("/Admin/Admin_Home", site.Post("/Admin/Add_Hall_Now", bare).Path);
+            Assert.Contains("<h3>" + bareName + "</h3>", site.Get("/Home/rooms_simple").Html);
 
             int id = Site.IdAfter(site.Post("/Admin/Update_Hall_Check", "Name", name).Html, "", "Update_Hall_Now");
             site.Post("/Admin/Update_Hall_Now/" + id, "name", name + "x", "desc", "Roof", "Price", "350");

@@ -26,18 +26,23 @@ namespace MarriageHall.Tests
             Assert.Equal("/Booking/View_booking", edited.Path);
             Assert.Contains("<td>" + name + "x</td><td>Ali</td><td>ali@mail.example</td><td>0303</td><td>Multan</td><td>Canal Road</td>", edited.Html);
 
-            Assert.DoesNotContain(name, site.Get("/Booking/Delete_Booking/" + id).Html);
+            Assert.Equal(HttpStatusCode.NotFound, site.Get("/Booking/Delete_Booking/" + id).Status);
+            Assert.DoesNotContain(name, site.Post("/Booking/Delete_Booking/" + id).Html);
         }
 
         [Fact]
         public void HallRecordIsCreatedEditedAndDeleted()
         {
-            var site = new Site();
+            var site = new Site().LogIn();
             string name = Site.Unique("Hall");
+            var visitor = new Site();
+            Assert.Equal("/Admin/login", visitor.Post("/AdminMenu/Create", "Name", name, "Desc", "Old", "Price", "100").Path);
             var created = site.Post("/AdminMenu/Create", "Name", name, "Desc", "Old", "Price", "100", "Image", "/images/rooms/thumb/hall.png");
             Assert.Equal("/AdminMenu", created.Path);
             int id = Site.IdAfter(created.Html, name, "Details");
             Assert.Contains("<p>Old</p>", site.Get("/AdminMenu/Details/" + id).Html);
+            Assert.Equal("/Admin/login", visitor.Post("/AdminMenu/Edit/" + id, "Id", id.ToString(), "Name", name, "Desc", "Any", "Price", "1").Path);
+            Assert.Equal("/Admin/login", visitor.Post("/AdminMenu/Delete/" + id).Path);
 
             site.Post("/AdminMenu/Edit/" + id, "Id", id.ToString(), "Name", name, "Desc", "New", "Price", "200", "Image", "/images/rooms/thumb/hall.png");
             Assert.Contains("<p>New</p>\n<p>200</p>", site.Get("/AdminMenu/Details/" + id).Html);
@@ -49,7 +54,7 @@ namespace MarriageHall.Tests
         [Fact]
         public void CreateWithAPriceThatIsNotANumberShowsTheFormAgain()
         {
-            var site = new Site();
+            var site = new Site().LogIn();
             string name = Site.Unique("Hall");
             var answer = site.Post("/AdminMenu/Create", "Name", name, "Desc", "Any", "Price", "cheap", "Image", "");
             Assert.Equal("/AdminMenu/Create", answer.Path);

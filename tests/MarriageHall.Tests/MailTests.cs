@@ -35,5 +35,16 @@ namespace MarriageHall.Tests
             Assert.Contains("From: guest@mail.example", message);
             Assert.Contains("Message : Saturday", message);
         }
+
+        [Fact]
+        public void VisitorBookingIsSavedAndMailsTheOwnerItsMessage()
+        {
+            string name = Site.Unique("Visitor");
+            var answer = new Site().Post("/Booking/Add_Booking_user", "fname", name, "lname", "Khan", "email", "guest@mail.example", "phone", "0301", "city", "Lahore", "address", "Mall Road", "message", "Evening, 300 guests");
+
+            Assert.Equal("/Booking/booking", answer.Path);
+            Assert.Contains("Message : Evening, 300 guests", Received(name));
+            Assert.Contains("<td>" + name + "</td>", new Site().LogIn().Get("/Booking/View_booking").Html);
+        }
     }
 }

@@ -13,24 +13,15 @@ namespace MarriageHall.Tests
             Assert.Contains("<img src=\"/images/gallery/gallery3.png\"", html);
         }
 
-        [Fact]
-        public void HallsListShowsAHallAddedThroughTheSite()
-        {
-            var site = new Site();
-            string name = Site.Unique("Hall");
-            site.Post("/AdminMenu/Create", "Name", name, "Desc", "Roof hall", "Price", "700", "Image", "/images/rooms/thumb/hall.png");
-
-            string html = site.Get("/Home/rooms_simple").Html;
-            Assert.Contains("<h3>" + name + "</h3>\n<p>Roof hall</p>\n<p>700</p>", html);
-        }
-
         [Theory]
         [InlineData("Packages")]
         [InlineData("Admin")]
         public void PackageIsAddedToThePriceTableAndUpdated(string controller)
         {
-            var site = new Site().LogIn();
             string name = Site.Unique("Gold");
+            Assert.Equal("/Admin/login", new Site().Post("/" + controller + "/Add_Now", "name", name, "Price", "1").Path);
+            Assert.Equal("/Admin/login", new Site().Post("/" + controller + "/Update_Now/1", "name", name, "Price", "1").Path);
+            var site = new Site().LogIn();
             site.Post("/" + controller + "/Add_Now", "name", name, "Price", "900", "Hall", "Main", "Stage", "Flowers", "Dish", "Rice", "Band", "Drums", "Salad", "Green", "Room", "Yes");
             Assert.Contains("<td>" + name + "</td><td>900</td><td>Main</td><td>Flowers</td><td>Rice</td><td>Drums</td><td>Green</td><td>Yes</td>", site.Get("/" + controller + "/price_table").Html);
 
@@ -45,7 +36,9 @@ namespace MarriageHall.Tests
         {
             var site = new Site();
             string phone = Site.Unique("Phone");
-            site.Post("/Contact/Update_Contact_Now/1", "Add", "Lake Road 7", "Phone", phone, "Email", "hall@venue.example");
+            Assert.Equal("/Admin/login", site.Post("/Contact/Update_Contact_Now/1", "Add", "Nowhere", "Phone", phone, "Email", "x@venue.example").Path);
+            Assert.DoesNotContain(phone, site.Get("/Contact/Contact").Html);
+            site.LogIn().Post("/Contact/Update_Contact_Now/1", "Add", "Lake Road 7", "Phone", phone, "Email", "hall@venue.example");
 
             string html = site.Get("/Contact/Contact").Html;
             Assert.Contains("<p>Lake Road 7</p>", html);

@@ -8,7 +8,7 @@ namespace MarriageHall.Tests
         [Fact]
         public void HomePageShowsAHallAddedThroughTheSiteBesideTheSliderImages()
         {
-            var site = new Site();
+            var site = new Site().LogIn();
             string name = Site.Unique("Hall");
             site.Post("/AdminMenu/Create", "Name", name, "Desc", "Garden hall", "Price", "500", "Image", "/images/rooms/thumb/hall.png");
 

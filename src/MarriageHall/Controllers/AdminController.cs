@@ -54,8 +54,12 @@ namespace MarriageHall.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase logo = Request.Files[i];
-                    string logopath = "/images/slider/" + logo.FileName;
-                    s.Path = "/images/slider/" + logo.FileName;
+                    if (logo.ContentLength == 0)
+                    {
+                        continue;
+                    }
+                    string logopath = "/images/slider/" + Path.GetFileName(logo.FileName);
+                    s.Path = "/images/slider/" + Path.GetFileName(logo.FileName);
                     modelobj.SaveChanges();
                     logo.SaveAs(Server.MapPath(logopath));
                 }
@@ -106,8 +110,12 @@ namespace MarriageHall.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase logo = Request.Files[i];
-                    string logopath = "/images/gallery/" + logo.FileName;
-                    s.Path = "/images/gallery/" + logo.FileName;
+                    if (logo.ContentLength == 0)
+                    {
+                        continue;
+                    }
+                    string logopath = "/images/gallery/" + Path.GetFileName(logo.FileName);
+                    s.Path = "/images/gallery/" + Path.GetFileName(logo.FileName);
                     modelobj.SaveChanges();
                     logo.SaveAs(Server.MapPath(logopath));
                 }
@@ -135,6 +143,7 @@ namespace MarriageHall.Controllers
             }
         }
 
+        [HttpPost]
         public ActionResult Delete_Gallery_Images_Now(int id)
         {
             if (Session["name"] != null)
@@ -223,6 +232,7 @@ namespace MarriageHall.Controllers
             return RedirectToAction("../Home/Index");
         }
 
+        [HttpPost]
         public ActionResult Update_Hall_Now(int id)
         {
             if (Session["name"] != null)
@@ -259,15 +269,20 @@ namespace MarriageHall.Controllers
         {
             if (Session["name"] != null)
             {
+                modelobj.Halls.Add(h);
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase logo = Request.Files[i];
-                    string logopath = "/images/rooms/thumb/" + logo.FileName;
-                    h.Image = "/images/rooms/thumb/" + logo.FileName;
-                    modelobj.Halls.Add(h);
+                    if (logo.ContentLength == 0)
+                    {
+                        continue;
+                    }
+                    string logopath = "/images/rooms/thumb/" + Path.GetFileName(logo.FileName);
+                    h.Image = "/images/rooms/thumb/" + Path.GetFileName(logo.FileName);
                     modelobj.SaveChanges();
                     logo.SaveAs(Server.MapPath(logopath));
                 }
+                modelobj.SaveChanges();
 
                 Session["message"] = "Information has been Updated";
                 Session["type"] = "OK";
@@ -291,6 +306,7 @@ namespace MarriageHall.Controllers
             }
         }
 
+        [HttpPost]
         public ActionResult Delete_Hall_Now()
         {
             if (Session["name"] != null)
@@ -339,6 +355,7 @@ namespace MarriageHall.Controllers
             }
         }
 
+        [HttpPost]
         public ActionResult Add_Now()
         {
             if (Session["name"] != null)
@@ -401,6 +418,7 @@ namespace MarriageHall.Controllers
             }
         }
 
+        [HttpPost]
         public ActionResult Update_Now(int id)
         {
             if (Session["name"] != null)

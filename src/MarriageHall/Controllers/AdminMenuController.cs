@@ -48,6 +48,10 @@ namespace MarriageHall.Controllers
         [HttpPost]
         public ActionResult Create(Hall hall)
         {
+            if (Session["name"] == null)
+            {
+                return RedirectToAction("login", "Admin");
+            }
             if (ModelState.IsValid)
             {
                 db.Halls.Add(hall);
@@ -77,6 +81,10 @@ namespace MarriageHall.Controllers
         [HttpPost]
         public ActionResult Edit(Hall hall)
         {
+            if (Session["name"] == null)
+            {
+                return RedirectToAction("login", "Admin");
+            }
             if (ModelState.IsValid)
             {
                 db.Entry(hall).State = EntityState.Modified;
@@ -105,6 +113,10 @@ namespace MarriageHall.Controllers
         [HttpPost, ActionName("Delete")]
         public ActionResult DeleteConfirmed(int id)
         {
+            if (Session["name"] == null)
+            {
+                return RedirectToAction("login", "Admin");
+            }
             Hall hall = db.Halls.Find(id);
             db.Halls.Remove(hall);
             db.SaveChanges();

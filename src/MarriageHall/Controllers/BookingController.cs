@@ -51,6 +51,7 @@ namespace MarriageHall.Controllers
             }
         }
 
+        [HttpPost]
         public ActionResult Edit_Booking_Now(int id)
         {
             if (Session["name"] == null)
@@ -76,6 +77,7 @@ namespace MarriageHall.Controllers
             return RedirectToAction("View_booking");
         }
 
+        [HttpPost]
         public ActionResult Delete_Booking(int id)
         {
             if (Session["name"] != null)
@@ -119,6 +121,7 @@ namespace MarriageHall.Controllers
             smt.Send(msg);
         }
 
+        [HttpPost]
         public ActionResult Add_booking()
         {
             if (Session["name"] == null)
@@ -146,10 +149,6 @@ namespace MarriageHall.Controllers
 
         public ActionResult Add_Booking_user()
         {
-            if (Session["name"] == null)
-            {
-                return RedirectToAction("login", "Admin");
-            }
             var fname = Request["fname"];
             var lname = Request["lname"];
             var email = Request["email"];
@@ -166,6 +165,7 @@ namespace MarriageHall.Controllers
             b.Address = add;
             modelobj.Bookings.Add(b);
             modelobj.SaveChanges();
+            Mail(fname + " " + lname, email, phone, msg);
             return Redirect(Url.Action("booking") + "#booking-confirmation");
         }
     }

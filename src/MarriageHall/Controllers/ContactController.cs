@@ -27,8 +27,13 @@ namespace MarriageHall.Controllers
             return View(modelobj.Contacts.First(s => s.Id == 1));
         }
 
+        [HttpPost]
         public ActionResult Update_Contact_Now(int id)
         {
+            if (Session["name"] == null)
+            {
+                return RedirectToAction("login", "Admin");
+            }
             Contact h = modelobj.Contacts.First(s => s.Id == id);
             h.Address = Request["Add"];
             h.Phone = Request["Phone"];

@@ -23,8 +23,13 @@ namespace MarriageHall.Controllers
         {
             return View();
         }
+        [HttpPost]
         public ActionResult Add_Now()
         {
+            if (Session["name"] == null)
+            {
+                return RedirectToAction("login", "Admin");
+            }
             string name = Request["name"];
             int price = int.Parse(Request["Price"]);
             string hall = Request["Hall"];
@@ -60,8 +65,13 @@ namespace MarriageHall.Controllers
 
             return View(modelobj.Packages.First(s => s.Name == name));
         }
+        [HttpPost]
         public ActionResult Update_Now(int id)
         {
+            if (Session["name"] == null)
+            {
+                return RedirectToAction("login", "Admin");
+            }
             Package hh = modelobj.Packages.First(s => s.Id == id);
             hh.Name = Request["name"];
             hh.Price = int.Parse(Request["Price"]);

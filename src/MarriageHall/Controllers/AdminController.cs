@@ -59,7 +59,7 @@ namespace MarriageHall.Controllers
                         continue;
                     }
                     string logopath = "/images/slider/" + Path.GetFileName(logo.FileName);
-                    s.Path = "/images/slider/" + Path.GetFileName(logo.FileName);
+                    s.Path = logopath;
                     modelobj.SaveChanges();
                     logo.SaveAs(Server.MapPath(logopath));
                 }
@@ -115,7 +115,7 @@ namespace MarriageHall.Controllers
                         continue;
                     }
                     string logopath = "/images/gallery/" + Path.GetFileName(logo.FileName);
-                    s.Path = "/images/gallery/" + Path.GetFileName(logo.FileName);
+                    s.Path = logopath;
                     modelobj.SaveChanges();
                     logo.SaveAs(Server.MapPath(logopath));
                 }
@@ -278,7 +278,7 @@ namespace MarriageHall.Controllers
                         continue;
                     }
                     string logopath = "/images/rooms/thumb/" + Path.GetFileName(logo.FileName);
-                    h.Image = "/images/rooms/thumb/" + Path.GetFileName(logo.FileName);
+                    h.Image = logopath;
                     modelobj.SaveChanges();
                     logo.SaveAs(Server.MapPath(logopath));
                 }

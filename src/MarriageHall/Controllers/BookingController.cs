@@ -108,17 +108,17 @@ namespace MarriageHall.Controllers
         public void Mail(String name,String email,String phone,String mess)
         {
             MailMessage msg = new MailMessage(email, "owner@hall.example");
-            SmtpClient smt = new SmtpClient();
-            smt.EnableSsl = true;
-            smt.Port = 25;
-            smt.UseDefaultCredentials = false;
-            smt.Credentials = new NetworkCredential("bookings@hall.example", "PASSWORD_PLACEHOLDER");
-            smt.DeliveryMethod = SmtpDeliveryMethod.Network;
-            smt.Host = "smtp.gmail.com";
+            SmtpClient smtp = new SmtpClient();
+            smtp.EnableSsl = true;
+            smtp.Port = 25;
+            smtp.UseDefaultCredentials = false;
+            smtp.Credentials = new NetworkCredential("bookings@hall.example", "PASSWORD_PLACEHOLDER");
+            smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
+            smtp.Host = "smtp.gmail.com";
             msg.Subject = "Marriage hall Booking";
             msg.Body = "Name : " + name + "\n Email : " + email + "\n Phone : " + phone + "\n Message : " + mess + "\n";
-            smt.Timeout = 999999999;
-            smt.Send(msg);
+            smtp.Timeout = 999999999;
+            smtp.Send(msg);
         }
 
         [HttpPost]

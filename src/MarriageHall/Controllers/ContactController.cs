@@ -48,19 +48,19 @@ namespace MarriageHall.Controllers
         public ActionResult Mail()
         {
             MailMessage message = new MailMessage("owner@venue-mail.example", "owner@venue-mail.example");
-            SmtpClient smpt = new SmtpClient();
-            smpt.EnableSsl = true;
-            smpt.Port = 25;
-            smpt.UseDefaultCredentials = false;
-            smpt.Credentials = new NetworkCredential("owner@venue-mail.example", "<SMTP_PASSWORD>");
-            smpt.DeliveryMethod = SmtpDeliveryMethod.Network;
-            smpt.Host = "smtp.gmail.com";
+            SmtpClient smtp = new SmtpClient();
+            smtp.EnableSsl = true;
+            smtp.Port = 25;
+            smtp.UseDefaultCredentials = false;
+            smtp.Credentials = new NetworkCredential("owner@venue-mail.example", "<SMTP_PASSWORD>");
+            smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
+            smtp.Host = "smtp.gmail.com";
             message.Subject = "User Contact";
             message.Body = "Name : " + Request["name-field"] + "\n Email : " + Request["email-field"] + "\n Phone : " + Request["phone-field"] + "\n Message : " + Request["message-field"] + "\n";
 
 
-            smpt.Timeout = 999999999;
-            smpt.Send(message);
+            smtp.Timeout = 999999999;
+            smtp.Send(message);
 
             return RedirectToAction("Contact");
         }

@@ -34,10 +34,10 @@ namespace MarriageHall.Controllers
             {
                 return RedirectToAction("login", "Admin");
             }
-            Contact h = modelobj.Contacts.First(s => s.Id == id);
-            h.Address = Request["Add"];
-            h.Phone = Request["Phone"];
-            h.Email = Request["Email"];
+            Contact c = modelobj.Contacts.First(s => s.Id == id);
+            c.Address = Request["Add"];
+            c.Phone = Request["Phone"];
+            c.Email = Request["Email"];
 
             modelobj.SaveChanges();
             Session["message"] = "Contact Information has been updated";

@@ -40,17 +40,17 @@ namespace MarriageHall.Controllers
             string BrideRoom = Request["Room"];
 
 
-            Package hh = new Package();
-            hh.Name = name;
-            hh.Price = price;
-            hh.Hall = hall;
-            hh.Stage = stage;
-            hh.OneDish = dish;
-            hh.Band = band;
-            hh.Salad = salad;
-            hh.BrideRoom = BrideRoom;
+            Package p = new Package();
+            p.Name = name;
+            p.Price = price;
+            p.Hall = hall;
+            p.Stage = stage;
+            p.OneDish = dish;
+            p.Band = band;
+            p.Salad = salad;
+            p.BrideRoom = BrideRoom;
 
-            modelobj.Packages.Add(hh);
+            modelobj.Packages.Add(p);
             modelobj.SaveChanges();
             return RedirectToAction("price_table");
         }
@@ -72,15 +72,15 @@ namespace MarriageHall.Controllers
             {
                 return RedirectToAction("login", "Admin");
             }
-            Package hh = modelobj.Packages.First(s => s.Id == id);
-            hh.Name = Request["name"];
-            hh.Price = int.Parse(Request["Price"]);
-            hh.Hall = Request["Hall"];
-            hh.Stage = Request["Stage"];
-            hh.OneDish = Request["Dish"];
-            hh.Band = Request["Band"];
-            hh.Salad = Request["Salad"];
-            hh.BrideRoom = Request["Room"];
+            Package p = modelobj.Packages.First(s => s.Id == id);
+            p.Name = Request["name"];
+            p.Price = int.Parse(Request["Price"]);
+            p.Hall = Request["Hall"];
+            p.Stage = Request["Stage"];
+            p.OneDish = Request["Dish"];
+            p.Band = Request["Band"];
+            p.Salad = Request["Salad"];
+            p.BrideRoom = Request["Room"];
 
             modelobj.SaveChanges();
             return RedirectToAction("price_table");

@@ -53,15 +53,15 @@ namespace MarriageHall.Controllers
 
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
-                    HttpPostedFileBase logo = Request.Files[i];
-                    if (logo.ContentLength == 0)
+                    HttpPostedFileBase image = Request.Files[i];
+                    if (image.ContentLength == 0)
                     {
                         continue;
                     }
-                    string logopath = "/images/slider/" + Path.GetFileName(logo.FileName);
-                    s.Path = logopath;
+                    string imagepath = "/images/slider/" + Path.GetFileName(image.FileName);
+                    s.Path = imagepath;
                     modelobj.SaveChanges();
-                    logo.SaveAs(Server.MapPath(logopath));
+                    image.SaveAs(Server.MapPath(imagepath));
                 }
 
                 modelobj.SaveChanges();
@@ -109,15 +109,15 @@ namespace MarriageHall.Controllers
 
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
-                    HttpPostedFileBase logo = Request.Files[i];
-                    if (logo.ContentLength == 0)
+                    HttpPostedFileBase image = Request.Files[i];
+                    if (image.ContentLength == 0)
                     {
                         continue;
                     }
-                    string logopath = "/images/gallery/" + Path.GetFileName(logo.FileName);
-                    s.Path = logopath;
+                    string imagepath = "/images/gallery/" + Path.GetFileName(image.FileName);
+                    s.Path = imagepath;
                     modelobj.SaveChanges();
-                    logo.SaveAs(Server.MapPath(logopath));
+                    image.SaveAs(Server.MapPath(imagepath));
                 }
 
                 modelobj.SaveChanges();
@@ -272,15 +272,15 @@ namespace MarriageHall.Controllers
                 modelobj.Halls.Add(h);
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
-                    HttpPostedFileBase logo = Request.Files[i];
-                    if (logo.ContentLength == 0)
+                    HttpPostedFileBase image = Request.Files[i];
+                    if (image.ContentLength == 0)
                     {
                         continue;
                     }
-                    string logopath = "/images/rooms/thumb/" + Path.GetFileName(logo.FileName);
-                    h.Image = logopath;
+                    string imagepath = "/images/rooms/thumb/" + Path.GetFileName(image.FileName);
+                    h.Image = imagepath;
                     modelobj.SaveChanges();
-                    logo.SaveAs(Server.MapPath(logopath));
+                    image.SaveAs(Server.MapPath(imagepath));
                 }
                 modelobj.SaveChanges();
 

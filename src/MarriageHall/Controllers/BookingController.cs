@@ -65,7 +65,6 @@ namespace MarriageHall.Controllers
             var phone = Request["phone"];
             var city = Request["city"];
             var add = Request["address"];
-            var msg = Request["message"];
             b.FirstName = fname;
             b.LastName = lname;
             b.Email = email;
@@ -134,7 +133,6 @@ namespace MarriageHall.Controllers
             var phone = Request["phone"];
             var city = Request["city"];
             var add = Request["address"];
-            var msg = Request["message"];
             Booking b = new Booking();
             b.FirstName = fname;
             b.LastName = lname;

@@ -64,8 +64,7 @@ namespace MarriageHall.Controllers
         }
         public ActionResult rooms_simple()
         {
-            List<Hall> h = modelobj.Halls.ToList();
-            return View(h);
+            return View(modelobj.Halls.ToList());
         }
         public ActionResult rooms()
         {
